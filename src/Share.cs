@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Component with no behaviour of its own, since Start and Update are both empty.
+/// </summary>
+public class Share : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
