@@ -36,6 +36,7 @@ public class PlayerJump : MonoBehaviour {
 	private bool doubleJumpActive = false;
 	
 	private float timer2 = 0f;
+	private GameObject lastPlatform;
 	// Use this for initialization
 	void Start () {
 		
@@ -179,6 +180,11 @@ public class PlayerJump : MonoBehaviour {
 	/// Any collision counts as landing, which re-enables the ground jump and the double jump.
 	/// </summary>
 	void OnCollisionEnter (Collision col) {
+		if (col.gameObject != lastPlatform) {
+			lastPlatform = col.gameObject;
+			Randomize.currentScore ++;
+			GameObject.Find("ScoreDisplay").GetComponent<Text>().text = Randomize.currentScore.ToString();
+		}
 		if (particleEffect) {
 			ParticleSystem o = (ParticleSystem) Instantiate(particleEffect, transform.position, Quaternion.identity);
 			Destroy(o.gameObject, 2f);

@@ -21,4 +21,8 @@ public class SoundPlayer : MonoBehaviour {
 	public void playSound(AudioClip clip){
 		GetComponent<AudioSource>().PlayOneShot (clip);
 	}
+
+	public void playSound(AudioClip clip, float volume){
+		GetComponent<AudioSource>().PlayOneShot (clip, volume);
+	}
 }

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Fades the CanvasGroup on this object in with Load and out with FadeOut.
+/// </summary>
+public class FadeInFadeOut : MonoBehaviour {
+
+	public bool Loaded = false;
+	public float speed = 2f;
+	private float targetAlpha = -1f;
+
+	public void Load () {
+		Loaded = true;
+		if (GetComponent<Canvas> ()) GetComponent<Canvas> ().enabled = true;
+		targetAlpha = 1f;
+	}
+
+	public void FadeOut () {
+		targetAlpha = 0f;
+	}
+
+	// Update is called once per frame
+	void Update () {
+		// Nothing moves until Load or FadeOut gives a target.
+		if (targetAlpha < 0f || !GetComponent<CanvasGroup> ()) return;
+		GetComponent<CanvasGroup> ().alpha = Mathf.MoveTowards (GetComponent<CanvasGroup> ().alpha, targetAlpha, speed * Time.deltaTime);
+	}
+}
