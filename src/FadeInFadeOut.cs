@@ -22,7 +22,8 @@ public class FadeInFadeOut : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Nothing moves until Load or FadeOut gives a target.
-		if (targetAlpha < 0f || !GetComponent<CanvasGroup> ()) return;
-		GetComponent<CanvasGroup> ().alpha = Mathf.MoveTowards (GetComponent<CanvasGroup> ().alpha, targetAlpha, speed * Time.deltaTime);
+		CanvasGroup group = GetComponent<CanvasGroup> ();
+		if (targetAlpha < 0f || !group) return;
+		group.alpha = Mathf.MoveTowards (group.alpha, targetAlpha, speed * Time.deltaTime);
 	}
 }
