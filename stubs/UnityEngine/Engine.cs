@@ -19,7 +19,7 @@ namespace UnityEngine {
 
 		/// <summary>A component's clone is that component on a copy of its GameObject.</summary>
 		public static T Instantiate<T> (T original) where T : Object {
-			GameObject source = original as GameObject ?? (original as Component).gameObject;
+			GameObject source = GameObjectOf (original);
 			GameObject copy = new GameObject (source.name + "(Clone)");
 			copy.transform.position = source.transform.position;
 			copy.transform.rotation = source.transform.rotation;
@@ -35,10 +35,14 @@ namespace UnityEngine {
 
 		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object {
 			T copy = Instantiate (original);
-			Transform t = (copy as GameObject ?? (copy as Component).gameObject).transform;
+			Transform t = GameObjectOf (copy).transform;
 			t.position = position;
 			t.rotation = rotation;
 			return copy;
+		}
+
+		static GameObject GameObjectOf (Object obj) {
+			return obj as GameObject ?? (obj as Component).gameObject;
 		}
 
 		public static void Destroy (Object obj) {
