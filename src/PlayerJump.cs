@@ -61,7 +61,7 @@ public class PlayerJump : MonoBehaviour {
 		originalColor = GetComponent<Renderer>().material.color;
 	  
 		if (pp.randomChargedColor) {
-			chargedColor = (Color) randomColor();
+			chargedColor = randomColor();
 			print("RandomChargedColor");
 		}
 		else chargedColor = pp.chargedColor;
@@ -186,7 +186,7 @@ public class PlayerJump : MonoBehaviour {
 			GameObject.Find("ScoreDisplay").GetComponent<Text>().text = Randomize.currentScore.ToString();
 		}
 		if (particleEffect) {
-			ParticleSystem o = (ParticleSystem) Instantiate(particleEffect, transform.position, Quaternion.identity);
+			ParticleSystem o = Instantiate(particleEffect, transform.position, Quaternion.identity);
 			Destroy(o.gameObject, 2f);
 		}
 		inAir = false;
@@ -242,7 +242,7 @@ public class PlayerJump : MonoBehaviour {
 		pp = o.GetComponent<PlayerProperties>();
 		
 		if (pp.randomChargedColor) 
-			chargedColor = (Color) randomColor();
+			chargedColor = randomColor();
 		
 		timer2 = 0f;
 		StartCoroutine(Decharge());
@@ -251,7 +251,7 @@ public class PlayerJump : MonoBehaviour {
 	public Color32 randomColor () {
 		Color[] colors = new Color[] {Color.black, Color.blue, Color.cyan, Color.green, Color.yellow, Color.red, Color.magenta};
 		
-		return (Color32) colors[Random.Range(0, colors.Length)];
+		return colors[Random.Range(0, colors.Length)];
 	}
 	
 	/// <summary>

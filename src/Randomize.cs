@@ -40,7 +40,7 @@ public class Randomize : MonoBehaviour {
 			if (!firstPlatCreated) {
 				PlatformCount ++;
 				// The first platform is placed at ground height, 6 units ahead of the player.
-				GameObject newPlat = (GameObject) Instantiate(StaticPlatform, player.transform.position + new Vector3(0f, -player.transform.position.y,
+				GameObject newPlat = Instantiate(StaticPlatform, player.transform.position + new Vector3(0f, -player.transform.position.y,
 																													6f), Quaternion.identity);
 				LastPlatDistFrmStart = newPlat.transform.position.z;
 				firstPlatCreated = true;

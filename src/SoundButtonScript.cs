@@ -24,20 +24,20 @@ public class SoundButtonScript : MonoBehaviour {
             // The stored int follows the enum order: High 0, Medium 1, Low 2, Mute 3.
             PlayerPrefs.SetInt("SoundSettings", (int)value);
             Debug.Log("Set: " + PlayerPrefs.GetInt("SoundSettings"));
-            switch ((int)value){
-                case (int)soundStates.High:
+            switch (value){
+                case soundStates.High:
                     AudioListener.volume = 1f;
                     GetComponent<Image>().sprite = VolHi;
                     break;
-                case (int)soundStates.Medium:
+                case soundStates.Medium:
                     AudioListener.volume = 0.6f;
                     GetComponent<Image>().sprite = VolMe;
                     break;
-                case (int)soundStates.Low:
+                case soundStates.Low:
                     AudioListener.volume = 0.3f;
                     GetComponent<Image>().sprite = VolLo;
                     break;
-                case (int)soundStates.Mute:
+                case soundStates.Mute:
                     AudioListener.volume = 0f;
                     GetComponent<Image>().sprite = VolMute;
                     break;
