@@ -25,7 +25,7 @@ public class NumberRoll : MonoBehaviour { //Fortunewheel
         p_spinTimePerNumber = spinTimePerNumber;
 	}
 	
-    private float temp_timer=0;
+    private float rattleTimer=0;
 
 	// Update is called once per frame
 	void Update () {
@@ -80,10 +80,10 @@ public class NumberRoll : MonoBehaviour { //Fortunewheel
     private void MakeRattleSound(float interval){
 
         // Throttles the rattle to at most one clip per interval instead of one every frame.
-        temp_timer += Time.deltaTime;
-        if(temp_timer > interval){
+        rattleTimer += Time.deltaTime;
+        if(rattleTimer > interval){
             GetComponent<AudioSource>().PlayOneShot(numberChangeSound);
-            temp_timer = 0;
+            rattleTimer = 0;
         }
     }
     /// <summary>

@@ -35,7 +35,7 @@ public class PlayerJump : MonoBehaviour {
 	private int jumps = 0;
 	private bool doubleJumpActive = false;
 	
-	private float timer2 = 0f;
+	private float dechargeTimer = 0f;
 	private GameObject lastPlatform;
 	// Use this for initialization
 	void Start () {
@@ -142,8 +142,8 @@ public class PlayerJump : MonoBehaviour {
 			
 			// Maps charge onto a 0.30-1.00 volume; e.g. min 10, max 20, charge 15 gives 30 + 60 *
 			// 0.5 = 60, played at 0.6. Equal min and max divide by zero.
-			float cooler = 30f + 60f * ((float) currentCharge - (float) minCharge) / ((float) maxCharge - (float) minCharge);
-			GameObject.Find("SoundPlayer").GetComponent<SoundPlayer>().playSound(Resources.Load("Sounds/Jump") as AudioClip, cooler/100f);
+			float volumePercent = 30f + 60f * ((float) currentCharge - (float) minCharge) / ((float) maxCharge - (float) minCharge);
+			GameObject.Find("SoundPlayer").GetComponent<SoundPlayer>().playSound(Resources.Load("Sounds/Jump") as AudioClip, volumePercent/100f);
 			
 			inAir = true;
 			// Forward speed is always half the upward speed, so one charge value sets both height
@@ -165,8 +165,8 @@ public class PlayerJump : MonoBehaviour {
 			jumps ++; //Second Jump
 			
 			// Second jump is louder, starting at 0.40 instead of 0.30.
-			float cooler = 40f + 60f * ((float) currentCharge - (float) minCharge) / ((float) maxCharge - (float) minCharge);
-			GameObject.Find("SoundPlayer").GetComponent<SoundPlayer>().playSound(Resources.Load("Sounds/Jump") as AudioClip, cooler/100f);
+			float volumePercent = 40f + 60f * ((float) currentCharge - (float) minCharge) / ((float) maxCharge - (float) minCharge);
+			GameObject.Find("SoundPlayer").GetComponent<SoundPlayer>().playSound(Resources.Load("Sounds/Jump") as AudioClip, volumePercent/100f);
 			
 			inAir = true;
 			GetComponent<Rigidbody>().velocity = new Vector3(0f, (float) currentCharge, (float) currentCharge / 2f);
@@ -244,7 +244,7 @@ public class PlayerJump : MonoBehaviour {
 		if (pp.randomChargedColor) 
 			chargedColor = randomColor();
 		
-		timer2 = 0f;
+		dechargeTimer = 0f;
 		StartCoroutine(Decharge());
 	}
 	
@@ -258,8 +258,8 @@ public class PlayerJump : MonoBehaviour {
 	/// Fades back towards the original colour for about 0.3 s, closing 40% of the gap each frame.
 	/// </summary>
 	IEnumerator Decharge () {
-		while (timer2 < 0.3f) {
-			timer2 += Time.deltaTime;
+		while (dechargeTimer < 0.3f) {
+			dechargeTimer += Time.deltaTime;
 			
 			GetComponent<Renderer>().material.color = Color.Lerp(GetComponent<Renderer>().material.color, originalColor, 0.4f);
 			
