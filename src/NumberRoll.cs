@@ -45,10 +45,9 @@ public class NumberRoll : MonoBehaviour { //Fortunewheel
                     num1done = false;
                     // The digits are joined as text, not added: 3 and 7 give 37. With the first
                     // digit 1..5 and the second 0..9, the award is 10..59.
-                    String total = (num1).ToString() + (num2).ToString();
-                    int total2 = int.Parse(total);
-                    PlayerPrefs.SetInt("Points", PlayerPrefs.GetInt("Points") + total2);
-                    GetComponent<Pointaddition>().ScoreUpdate(total2);
+                    int total = int.Parse(num1.ToString() + num2.ToString());
+                    PlayerPrefs.SetInt("Points", PlayerPrefs.GetInt("Points") + total);
+                    GetComponent<Pointaddition>().ScoreUpdate(total);
                     GameObject.Find ("SoundPlayer").GetComponent<SoundPlayer> ().playSound (rewardSound);
                     // Spin and UIFlash measure the cooldown from this stored time plus
                     // TimeTillNextSpin.minTillNextSpin.
